@@ -75,6 +75,12 @@ namespace SourceCodeLineCounter
             about.emailLink = "developer@mail.example";
             about.aboutLink = "http://linecounter.example/";
             about.showAbout();
+            // Mono loses the quit of an Application.Exit called inside the About dialog, which
+            // closed this form, so the program ends here
+            if (IsDisposed)
+            {
+                Environment.Exit(0);
+            }
         }
     }
 }
