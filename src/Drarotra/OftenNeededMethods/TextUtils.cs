@@ -760,9 +760,7 @@ namespace Drarotra.OftenNeededMethods
                     if (i != 0 && l > charCount)
                     {
                         b.Append(breakText);
-                        // The counter is reset to 0 rather than to the current word's length, so
-                        // the line after a break can run one word over charCount.
-                        l = 0;
+                        l = pieces[i].Length + 1;
                     }
 
                     b.Append(pieces[i] + ' ');
