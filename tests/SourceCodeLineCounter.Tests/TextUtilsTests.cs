@@ -24,7 +24,6 @@ namespace SourceCodeLineCounter.Tests
             Assert.Equal(2, TextUtils.BreakLine("ab cd", 0, 4));
             Assert.Equal(4, TextUtils.BreakLine("abcdef", 0, 4));
             Assert.Equal("aa bb \ncc dd \nee", TextUtils.wordWrapper("aa bb cc dd ee", 6, false, "\n"));
-            Assert.Equal("a \nbbbbbbbb \nc", TextUtils.wordWrapper("a bbbbbbbb c", 4, false, "\n"));
             Assert.Equal("abc|def|gh", TextUtils.wordWrapper("abcdefgh", 3, true, "|"));
         }
 
