@@ -155,19 +155,28 @@ namespace SourceCodeLineCounter.Tests
         public void updateComparesTheOfferedVersionOrSaysTheFileIsMissing()
         {
             // clsAbout looks in <ApplicationData>\Drarotra\SourceCodeLineCounter\, which Mono takes from XDG_CONFIG_HOME
+            string configHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", folder);
             string appData = Directory.CreateDirectory(Path.Combine(folder, "Drarotra", "SourceCodeLineCounter")).FullName;
-            string info = new Uri(Path.Combine(folder, "info.txt")).AbsoluteUri;
-            List<string> dialogs = clickInAbout(delegate(Form about)
+            string infoFile = Path.Combine(folder, "info.txt");
+            List<string> dialogs;
+            try
             {
-                clickOn(about, "&Update");
-                File.WriteAllText(Path.Combine(appData, "updateURL.txt"), info + "\n");
-                foreach (string version in new[] { "0.9", "99.0" })
+                dialogs = clickInAbout(delegate(Form about)
                 {
-                    File.WriteAllText(Path.Combine(folder, "info.txt"), "Counter|" + version + "\nSetup|" + info + "\n");
                     clickOn(about, "&Update");
-                }
-            });
+                    File.WriteAllText(Path.Combine(appData, "updateURL.txt"), new Uri(infoFile).AbsoluteUri + "\n");
+                    foreach (string version in new[] { "0.9", "99.0" })
+                    {
+                        File.WriteAllText(infoFile, "Counter|" + version + "\nSetup|" + new Uri(infoFile).AbsoluteUri + "\n");
+                        clickOn(about, "&Update");
+                    }
+                });
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", configHome);
+            }
             Assert.Equal(4, dialogs.Count);
             Assert.StartsWith("Failed to retrieve update info: ", dialogs[1]);
             Assert.StartsWith("No update is currently available: You are using the most recent version", dialogs[2]);
