@@ -125,13 +125,15 @@ namespace SourceCodeLineCounter.Tests
         }
 
         [Fact]
-        public void randomIntegerStaysWithinMinAndMaxMinusOne()
+        public void randomIntegerStaysWithinMinAndMaxMinusOneAndDiffersBetweenCallsCloseTogether()
         {
             for (int i = 0; i < 20; i++)
             {
                 int value = TextUtils.returnRandomIntegerBetweenMin_And_MaxMinusOne(5, 8);
                 Assert.InRange(value, 5, 7);
             }
+            Assert.NotEqual(TextUtils.returnRandomIntegerBetweenMin_And_MaxMinusOne(0, int.MaxValue),
+                TextUtils.returnRandomIntegerBetweenMin_And_MaxMinusOne(0, int.MaxValue));
         }
     }
 }

@@ -9,7 +9,8 @@ using System.Windows.Forms;
 namespace Drarotra.OftenNeededMethods
 {
     /// <summary>
-    /// Static text helpers; none of the methods keep state, and none of them accept null input.
+    /// Static text helpers; none of the methods keep state but the random integer's generator, and
+    /// none of them accept null input.
     /// </summary>
     public class TextUtils
     {
@@ -613,12 +614,12 @@ namespace Drarotra.OftenNeededMethods
             return result + 1;
         }
 
+        // One generator for all calls, so calls made close together do not share a clock seed
+        private static Random rand = new Random();
+
         public static int returnRandomIntegerBetweenMin_And_MaxMinusOne(int min, int max)
         {
-            // The seed is derived from the clock, so calls made close together can return the same
-            // value. The (int) cast happens before the division, so the tick count wraps first.
             // max is exclusive.
-            Random rand = new Random((int)DateTime.Now.Ticks / 10000);
             int result = rand.Next(min, max);
 
             return result;
