@@ -69,7 +69,6 @@ namespace SourceCodeLineCounter
 
         private void btnAbout_Click(object sender, EventArgs e)
         {
-            // showAbout appends to specFldrAppData, so each click takes a new instance
             clsAbout about = new clsAbout(340, 300);
             about.caption = "About Source Code Line Counter";
             about.emailLink = "developer@mail.example";

@@ -25,7 +25,8 @@ namespace Drarotra.Dialogs.About
         private BorderStyle _picBorderStyle;
         #endregion
 
-        public string specFldrAppData = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
+        public string specFldrAppData = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) +
+            @"\Drarotra\SourceCodeLineCounter\";
 
         #region Constructors
         public clsAbout(int width, int height)
@@ -148,8 +149,6 @@ namespace Drarotra.Dialogs.About
         #region Methods
         public void showAbout()
         {
-            specFldrAppData += @"\Drarotra\SourceCodeLineCounter\";
-
             // Build the This About Box Form
             Form frmAbout = new Form();
             frmAbout.Size = new Size(AboutDlgWidth, AboutDlgHeight);
@@ -204,9 +203,9 @@ namespace Drarotra.Dialogs.About
             {
                 if (File.Exists(devPicPath))
                 {
-                    FileStream gif = new FileStream(devPicPath, FileMode.Open, FileAccess.Read);
+                    // The image reads from its stream for as long as it lives, so the stream stays open
+                    MemoryStream gif = new MemoryStream(File.ReadAllBytes(devPicPath));
                     picAbout.Image = Image.FromStream(gif);
-                    gif.Dispose();
                 }
             }
 
@@ -227,6 +226,7 @@ namespace Drarotra.Dialogs.About
             frmAbout.Closed += new System.EventHandler(frmAbout_Closed);
 
             frmAbout.ShowDialog();
+            frmAbout.Dispose();
         }
         #endregion
 
@@ -258,6 +258,7 @@ namespace Drarotra.Dialogs.About
                     string[] sArr;
                     string verStr;
 
+                    using (downloadIt)
                     using (StreamReader sr = new StreamReader(specFldrAppData + "temp.txt"))
                     {
                         sArr = sr.ReadLine().Split('|');
@@ -301,7 +302,7 @@ namespace Drarotra.Dialogs.About
                                         str += "setup file for the newest version of \"Solleno's Hangman\", then will ";
                                         str += "exit, so that you can install the newest version.";
                                         MessageBox.Show(str);
-                                        System.Diagnostics.Process.Start("explorer.exe", "\"" + savePath + "\"");
+                                        System.Diagnostics.Process.Start("explorer.exe", "\"" + Path.GetDirectoryName(savePath) + "\"");
                                         Application.Exit();
                                     }
                                 }
