@@ -204,16 +204,16 @@ namespace Drarotra.Dialogs.About
                 if (File.Exists(devPicPath))
                 {
                     // The image reads from its stream for as long as it lives, so the stream stays open
-                    MemoryStream gif = new MemoryStream(File.ReadAllBytes(devPicPath));
-                    picAbout.Image = Image.FromStream(gif);
+                    MemoryStream picStream = new MemoryStream(File.ReadAllBytes(devPicPath));
+                    picAbout.Image = Image.FromStream(picStream);
                 }
             }
 
             // Link Label
             LinkLabel lnkAbout = new LinkLabel();
             lnkAbout.AutoSize = true;
-            int xLoc = lnkAbout.Text.Length;
-            int theXLoc = ((frmAbout.Width - xLoc) / 2) - 40;
+            int textLength = lnkAbout.Text.Length;
+            int theXLoc = ((frmAbout.Width - textLength) / 2) - 40;
             lnkAbout.Location = new Point(theXLoc, frmAbout.Bottom - 60);
 
             frmAbout.Controls.Add(lnkAbout);
@@ -237,7 +237,7 @@ namespace Drarotra.Dialogs.About
         }
         void btnCredits_Click(object sender, EventArgs e)
         {
-            string Credits = global::SourceCodeLineCounter.Properties.Resources.credits.ToString();
+            string Credits = global::SourceCodeLineCounter.Properties.Resources.credits;
             MessageBox.Show(Credits, "\"Solleno's Source Cpde Line Counter\" Credits");
         }
         private void btnCheckUpdate_Click(object sender, EventArgs e)
@@ -269,7 +269,7 @@ namespace Drarotra.Dialogs.About
                         bool isNewer = Version.TryParse(Application.ProductVersion, out currentVer) &&
                             Version.TryParse(verStr, out offeredVer)
                             ? currentVer < offeredVer
-                            : String.Compare(Application.ProductVersion.ToString(), verStr) < 0;
+                            : String.Compare(Application.ProductVersion, verStr) < 0;
                         if (isNewer)
                         {
                             string str = "There is an update available: version " + verStr +
@@ -284,10 +284,6 @@ namespace Drarotra.Dialogs.About
                                 }
                                 string savePath = fbd.SelectedPath;
                                 savePath = savePath + @"\" + Path.GetFileName(dlLinkToInstall);
-
-                                string path = savePath;
-                                string fileName = Path.GetFileName(path);
-                                path = path.Substring(0, path.Length - fileName.Length);
 
                                 str = @"""Solleno's Hangman"" is ready to download the newer program's installer to '";
                                 str += savePath + @"'" + Environment.NewLine + Environment.NewLine;
@@ -311,7 +307,7 @@ namespace Drarotra.Dialogs.About
                         else
                         {
                             MessageBox.Show("You are using the most recent version: " +
-                                Application.ProductVersion.ToString(), "No update is currently available");
+                                Application.ProductVersion, "No update is currently available");
                         }
                     }
                 }
