@@ -143,15 +143,11 @@ namespace Drarotra.OftenNeededMethods
             for (int i = 0; i < words.GetUpperBound(0) + 1; i++)
             {
                 var word = words[i];
-                var wordChar = word.ToCharArray();
-                var wordString = new string(wordChar);
 
                 // Only one trailing '.', '?' or '!' is removed per word.
-                if (wordString.EndsWith(".") || wordString.EndsWith("?") || wordString.EndsWith("!"))
+                if (word.EndsWith(".") || word.EndsWith("?") || word.EndsWith("!"))
                 {
-                    wordString = wordString.Substring(0, wordString.Length - 1);
-                    wordChar = wordString.ToCharArray();
-                    words[i] = new string(wordChar);
+                    words[i] = word.Substring(0, word.Length - 1);
                 }
 
                 total_num_letters += words[i].Length;
@@ -318,11 +314,11 @@ namespace Drarotra.OftenNeededMethods
         /// Encoding.Default is the system ANSI code page, so the same text can hash differently on
         /// other machines. The output is 40 lowercase hex characters.
         /// </summary>
-        public static string getSHA1(string ipString)
+        public static string getSHA1(string inputString)
         {
             SHA1 sha1 = new SHA1CryptoServiceProvider();
 
-            byte[] sha1Bytes = Encoding.Default.GetBytes(ipString.ToCharArray());
+            byte[] sha1Bytes = Encoding.Default.GetBytes(inputString);
             byte[] result = sha1.ComputeHash(sha1Bytes);
 
             StringBuilder sb = new StringBuilder(40);
